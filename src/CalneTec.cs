@@ -43,6 +43,11 @@ namespace ValneVan
             }
         }
 
+        ~CalneTec()
+        {
+            Destructor();
+        }
+
         public bool SelectCamera(int aCameraNumber)
         {
             // Only S_OK gives true; any other result gives false. Not valid after Dispose, since
